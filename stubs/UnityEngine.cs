@@ -14,17 +14,10 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        /// <summary>Takes a game object out of the scene, or a component off its object.</summary>
+        /// <summary>Takes a game object out of the scene.</summary>
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject gameObject)
-            {
-                SceneManager.objects.Remove(gameObject);
-            }
-            else if (obj is Component component)
-            {
-                component.gameObject.components.Remove(component);
-            }
+            SceneManager.objects.Remove(obj as GameObject);
         }
     }
 
@@ -32,7 +25,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal readonly List<Component> components = new List<Component>();
+        readonly List<Component> components = new List<Component>();
 
         public bool activeSelf { get; private set; } = true;
 
@@ -123,9 +116,7 @@ namespace UnityEngine
 
     public class Transform : Component { }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         public static void print(object message)
         {
@@ -133,7 +124,7 @@ namespace UnityEngine
         }
     }
 
-    public class Camera : Behaviour
+    public class Camera : Component
     {
         /// <summary>The camera of the loaded scene.</summary>
         public static Camera main
@@ -152,7 +143,7 @@ namespace UnityEngine
         public bool enabled;
     }
 
-    public class Animation : Behaviour
+    public class Animation : Component
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
