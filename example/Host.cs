@@ -81,7 +81,8 @@ public static class Host
 	/// </summary>
 	public static void RunFrames (float seconds)
 	{
-		for (int frame = 0; frame < Math.Round (seconds / frameTime); frame++) {
+		var frames = Math.Round (seconds / frameTime);
+		for (int frame = 0; frame < frames; frame++) {
 			Time.deltaTime = frameTime;
 			SendToAll ("FixedUpdate", null, true);
 			SendToAll ("Update", null, true);

@@ -15,14 +15,15 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine ()) != null && line.Trim () != "quit") {
 			var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+			var target = words.Length >= 2 ? GameObject.Find (words[0]) : null;
 			try {
 				if (words.Length == 2 && words[0] == "wait") {
 					Host.RunFrames (float.Parse (words[1]));
 				} else if (words.Length == 1 && words[0] == "show") {
 					show ();
-				} else if (words.Length >= 2 && GameObject.Find (words[0]) != null) {
+				} else if (target != null) {
 					object argument = words.Length < 3 ? null : bool.TryParse (words[2], out var flag) ? flag : words[2];
-					GameObject.Find (words[0]).SendMessage (words[1], argument);
+					target.SendMessage (words[1], argument);
 				} else if (words.Length > 0) {
 					Console.WriteLine ("No object or command: " + line);
 				}
@@ -38,11 +39,13 @@ public static class Program
 	static void show ()
 	{
 		foreach (var gameObject in Host.Objects ()) {
-			if (gameObject.GetComponent<Text> () != null) {
-				Console.WriteLine (gameObject.name + ": " + gameObject.GetComponent<Text> ().text?.Replace ("\n", " / "));
+			var label = gameObject.GetComponent<Text> ();
+			var bar = gameObject.GetComponent<Image> ();
+			if (label != null) {
+				Console.WriteLine (gameObject.name + ": " + label.text?.Replace ("\n", " / "));
 			}
-			if (gameObject.GetComponent<Image> () != null) {
-				Console.WriteLine (gameObject.name + ": fill " + gameObject.GetComponent<Image> ().fillAmount);
+			if (bar != null) {
+				Console.WriteLine (gameObject.name + ": fill " + bar.fillAmount);
 			}
 		}
 		Console.WriteLine ("hidden: " + string.Join (", ", Host.Objects ().Where (o => !o.activeSelf).Select (o => o.name)));
