@@ -52,9 +52,8 @@ public class investorScript : MonoBehaviour {
 		// Totals are read before DeleteAll wipes every key, then written back; reordering loses
 		// them.
 		PlayerPrefs.DeleteAll();
-		// Multiplier is 2^(log5 investors): 25 investors gives 2^2 = 4. Zero investors gives
-		// Log(0) = -infinity, so the multiplier becomes 0.
-		PlayerPrefs.SetString("investorMultiplier", System.Math.Pow(2, (System.Math.Log(investors)/System.Math.Log(5))) + "");
+		// Multiplier is 2^(log5 investors): 25 investors gives 2^2 = 4; none gives 1, as one does.
+		PlayerPrefs.SetString("investorMultiplier", System.Math.Pow(2, (System.Math.Log(System.Math.Max(investors, 1))/System.Math.Log(5))) + "");
 		PlayerPrefs.SetString("totalInvestorsEarned", investors + "");
 		PlayerPrefs.SetString("totalMoneyEarned", cash);
 		Application.LoadLevel(0);

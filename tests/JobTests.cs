@@ -121,6 +121,16 @@ public class JobTests : SceneTest
 
 		Click ("mainCamera", "levelButtonClicked", "gasRoyalties");
 		Assert.Equal ("$8.00", Label ("gasRoyaltiesText"));
+
+		// A reset with no investors gives the multiplier of one: income is paid in full.
+		Load ();
+		Click ("investorPanel", "onClicked");
+		Assert.Equal ("1", PlayerPrefs.GetString ("investorMultiplier"));
+		Click ("mainCamera", "levelButtonClicked", "gasRoyalties");
+		Click ("mainCamera", "incomeButtonClicked", "gasRoyalties");
+		Host.RunFrames (2.1f);
+		Assert.Equal ("$2.00", Label ("gasRoyaltiesText"));
+		Assert.Equal ("$2.00", Label ("cashText"));
 	}
 
 	[Fact]
