@@ -336,9 +336,9 @@ public class levelScript : MonoBehaviour
         //Advances property timers and pays out completed income
         double currentCash = double.Parse(PlayerPrefs.GetString("cashString", "5"));
 
-        // Each speed tier multiplies clock speed by 2.2. With speedMultiplier 3, one real second
-        // advances the clock by 2.2^2 = 4.84.
-        timer = timer + Time.deltaTime * Mathf.Pow(2.2f, (speedMultiplier - 1));
+        // Each speed tier multiplies clock speed by 2.5, as the stats and the absence count it. With
+        // speedMultiplier 3, one real second advances the clock by 2.5^2 = 6.25.
+        timer = timer + Time.deltaTime * Mathf.Pow(2.5f, (speedMultiplier - 1));
 
 
         //Checks to see if PlayerPrefs state of manager has been activated; if so, turns running on
@@ -453,7 +453,7 @@ public class levelScript : MonoBehaviour
                     gasRoyaltyFiller.fillAmount = timerPercentage / 100;
                     // When a cycle lasts 0.2 or less after dividing by 2 per speed tier, the bar
                     // is held full instead of flickering. The divisor here is 2 per tier, while
-                    // the clock uses 2.2.
+                    // the clock uses 2.5.
                     if ((gasRoyaltiesTimer / Mathf.Pow(2, (speedMultiplier - 1))) <= .2)
                     {
                         gasRoyaltyFiller.fillAmount = 100;

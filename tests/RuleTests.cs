@@ -34,10 +34,12 @@ public class RuleTests : SceneTest
 		Load (("gasRoyaltiesLevel", 10), ("oilRoyaltiesLevel", 10), ("gasWellLevel", 10), ("oilWellLevel", 10),
 			("oilSandsLevel", 10), ("shalePlayLevel", 10), ("omaniFieldLevel", 10), ("saudiFieldLevel", 10), ("cashString", "0"));
 
-		// At speed 2 the clock runs 2.2 times as fast: the 2 s cycle ends within a second.
+		// At speed 2 the clock runs 2.5 times as fast, as the stats count it: $60 each 0.8 s.
 		Assert.Equal (2, PlayerPrefs.GetInt ("speedMultiplier"));
+		Host.RunFrames (1.02f);
+		Assert.Equal ("$75.00/s", Label ("gasRoyaltiesPerfect"));
 		Click ("mainCamera", "incomeButtonClicked", "gasRoyalties");
-		Host.RunFrames (0.95f);
+		Host.RunFrames (0.86f);
 		Assert.Equal ("$60.00", Label ("cashText"));
 
 		Load (("gasRoyaltiesLevel", 600), ("oilRoyaltiesLevel", 600), ("gasWellLevel", 600), ("oilWellLevel", 600),
