@@ -200,7 +200,7 @@ public class levelScript : MonoBehaviour
 
         // Clears the running flags so no cycle is in progress when the scene loads. Managers
         // restart cycles from the Ran flags in the first FixedUpdate.
-        gasRoyaltiesRan = false;
+        gasRoyaltiesRunning = false;
         oilRoyaltiesRunning = false;
         gasWellRunning = false;
         oilWellRunning = false;
@@ -1543,7 +1543,7 @@ public class levelScript : MonoBehaviour
 
             income = incomeSetup(currentLevel, gasRoyaltiesBaseIncome, name);
 
-            gasRoyaltiesText.text = cashStringSetup(income + "");
+            gasRoyaltiesText.text = "$" + cashStringSetup(income + "");
             // The stored income is what FixedUpdate pays at the end of each cycle.
             PlayerPrefs.SetString("gasRoyaltiesIncome", income + "");
 
