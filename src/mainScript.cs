@@ -206,7 +206,8 @@ public class mainScript : MonoBehaviour, IRewardedVideoAdListener
         var ts = new TimeSpan(DateTime.UtcNow.Ticks - new DateTime(2000, 1, 1).Ticks);
         var totalSeconds = ts.TotalSeconds;
 
-        secondsElapsed = totalSeconds - Double.Parse(PlayerPrefs.GetString("lastRecordedTime", "0"));
+        // With no stamp yet, as on the first launch, nothing counts as time away.
+        secondsElapsed = totalSeconds - Double.Parse(PlayerPrefs.GetString("lastRecordedTime", totalSeconds + ""));
 
         Debug.Log(ts);
         Debug.Log(totalSeconds);

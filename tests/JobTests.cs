@@ -191,6 +191,10 @@ public class JobTests : SceneTest
 	[Fact]
 	public void AnInterstitialFollowsALongAbsenceOnce ()
 	{
+		// A first launch has no stamp and is no absence.
+		Load ();
+		Assert.DoesNotContain ("Interstitial shown", Output (() => Host.RunFrames (25)));
+
 		Load (("lastRecordedTime", SecondsAgo (60)));
 
 		Assert.DoesNotContain ("Interstitial shown", Output (() => Host.RunFrames (13.9f)));
